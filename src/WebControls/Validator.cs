@@ -8,6 +8,8 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Drawing.Design;
 
+[assembly: WebResource("Zenrato.WebControls.Validator.validator.js", "text/javascript")]
+
 namespace Zenrato.WebControls
 {
     /// <summary>
@@ -1223,7 +1225,7 @@ function ValidatorOnSubmit() {{
 
             string[] area = {"" , "" , "" , "" , "" , "" , "" , "" , "" , "" ,
                 "" , "北京" , "天津" , "河北" , "山西" , "内蒙古","" ,"" ,"" ,"" ,"" ,
-                "辽宁" , "吉林" , "黑龙江","" ,"" , "" , "" , "" , "" , "" ,"" , 
+                "辽宁" , "吉林" , "黑龙江","" ,"" , "" , "" , "" , "" ,"" , 
                 "上海" , "江苏" , "浙江" , "安微" , "福建" , "江西" , "山东","" , "" ,  
                 "" , "河南" , "湖北" , "湖南" , "广东" , "广西" , "海南","" , "" ,  
                 "" , "重庆" , "四川" , "邯郸" , "邯郸" , "西藏","" , "" ,"" ,"" , "" ,"",  

@@ -349,8 +349,7 @@ namespace Zenrato.WebControls
 			// the set size, then Georgia at 14 px.
 			if(Font.Name!=string.Empty&&Font.Size!=FontUnit.Empty)
 			{
-				// The UnitType value is cast straight to GraphicsUnit by its number.
-				f = new Font(Font.Name,(float)Font.Size.Unit.Value,(System.Drawing.GraphicsUnit)Font.Size.Unit.Type);
+				f = new Font(Font.Name,(float)Font.Size.Unit.Value,getGraphicsUnit(Font.Size.Unit.Type));
 			}
 			else
 			{
@@ -362,7 +361,7 @@ namespace Zenrato.WebControls
 				{
 					if(Font.Size!=FontUnit.Empty)
 					{
-						f = new Font("Georgia",(float)Font.Size.Unit.Value,(System.Drawing.GraphicsUnit)Font.Size.Unit.Type);
+						f = new Font("Georgia",(float)Font.Size.Unit.Value,getGraphicsUnit(Font.Size.Unit.Type));
 					}
 					else
 					{
@@ -429,6 +428,24 @@ namespace Zenrato.WebControls
 
 			tmpg.Flush();
 			return img;
+		}
+
+		/// <summary>
+		/// Maps the font size unit by its meaning. Pixels, and units that GDI+ has no match for, draw as pixels.
+		/// </summary>
+		private static GraphicsUnit getGraphicsUnit(UnitType type)
+		{
+			switch(type)
+			{
+				case UnitType.Point:
+					return GraphicsUnit.Point;
+				case UnitType.Inch:
+					return GraphicsUnit.Inch;
+				case UnitType.Mm:
+					return GraphicsUnit.Millimeter;
+				default:
+					return GraphicsUnit.Pixel;
+			}
 		}
 
 		#endregion

@@ -862,11 +862,11 @@ namespace Zenrato.WebControls
 					strStyle+=" font-style:italic;";
 
 				if(Font.Overline)
-					strStyle+=" font-decoration:overline;";
+					strStyle+=" text-decoration:overline;";
 				else if(Font.Underline)
-					strStyle+=" font-decoration:underline;";
+					strStyle+=" text-decoration:underline;";
 				else if(Font.Strikeout)
-					strStyle+=" font-decoration:line-through;";
+					strStyle+=" text-decoration:line-through;";
 			}
 
 			if(strStyle!="")
