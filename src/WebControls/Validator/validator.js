@@ -77,7 +77,7 @@ var Validator = {
 		var operator = Validator.attr(span, "compareoperator");
 		if(operator != ""){
 			var other = document.getElementById(Validator.attr(span, "controltocompare"));
-			var compareTo = Validator.attr(span, "controltocompare") != "" ? (other ? other.value : "") : Validator.attr(span, "valuetocompare");
+			var compareTo = other ? other.value : Validator.attr(span, "valuetocompare");
 			if(!Validator.compare(value, compareTo, operator, type))
 				return operator == "Equal" ? "输入值与参照值数据不一致" + Validator.encode(value) + " " + Validator.encode(compareTo) : Validator.compareMessages[operator];
 		}
