@@ -57,9 +57,11 @@ var Validator = {
 		var expression = Validator.attr(span, "validationexpression");
 		var keys = Validator.attr(span, "forbidkey");
 		try{
-			var match = expression != "" ? new RegExp(expression).exec(value) : null;
-			if(expression != "" && (!match || match.index != 0 || match[0].length != value.length))
-				return "格式不正确";
+			if(expression != ""){
+				var match = new RegExp(expression).exec(value);
+				if(!match || match.index != 0 || match[0].length != value.length)
+					return "格式不正确";
+			}
 			if(keys != "" && !new RegExp("^(?:[\\s\\S](?!" + keys.replace(/,/g, "|") + "))*$", "i").test(" " + value))
 				return "不能出现以下文字：" + keys;
 		}
