@@ -23,3 +23,12 @@ test('RadioButton raises nothing when the checked button is posted again', async
 	assert.ok(checked(session, 'First'));
 	assert.strictEqual(session.text('Message'), '');
 });
+
+test('RadioButton in checkbox mode takes whether the box was ticked from the post', async () => {
+	const session = new Session();
+	await session.get('/Rules.aspx');
+	await session.post({ Boxes: 'Box', Check: 'Check' });
+	assert.ok(checked(session, 'Box'));
+	await session.post({ Check: 'Check' });
+	assert.ok(!checked(session, 'Box'));
+});

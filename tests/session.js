@@ -1,5 +1,7 @@
 // A browser-like visit to the served pages: keeps the ASP.NET session cookie and posts a page's
-// form back with its hidden fields, as the page's own post-back does.
+// form back with its hidden fields, as the page's own post-back does. browse loads a page in
+// jsdom with its scripts, as Internet Explorer, so that the page is rendered uplevel.
+const { JSDOM, ResourceLoader } = require('jsdom');
 const BASE_URL = process.env.BASE_URL || 'http://127.0.0.1:8081';
 const IE = 'Mozilla/4.0 (compatible; MSIE 8.0; Windows NT 6.1; Trident/4.0)';
 
@@ -49,4 +51,12 @@ class Session {
 	}
 }
 
-module.exports = { BASE_URL, IE, Session };
+async function browse(path) {
+	const dom = await JSDOM.fromURL(BASE_URL + path, { runScripts: 'dangerously', resources: new ResourceLoader({ userAgent: IE }) });
+	const window = dom.window;
+	if (window.document.readyState !== 'complete')
+		await new Promise((resolve) => window.addEventListener('load', resolve));
+	return window;
+}
+
+module.exports = { BASE_URL, Session, browse };

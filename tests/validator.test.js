@@ -1,7 +1,6 @@
 const { test } = require('node:test');
 const assert = require('node:assert');
-const { JSDOM, ResourceLoader } = require('jsdom');
-const { BASE_URL, IE, Session } = require('./session');
+const { Session, browse } = require('./session');
 
 test('Validator checks its control on the server when the form is submitted', async () => {
 	const session = new Session();
@@ -26,27 +25,23 @@ test('Validator applies each type, the expression, the forbidden words and the c
 		Currency: ['1,234.50', '1,23.4', '格式不正确'],
 		Expression: ['abc1', 'abc1x', '格式不正确'],
 		Words: ['good words', 'so Evil', '不能出现以下文字：bad,evil'],
-		Confirm: ['secret', 'other', '输入值与参照值数据不一致other secret'],
+		Confirm: ['secret', 'other', '输入值与参照值数据不一致'],
 		Count: ['11', '10', '输入值必须大于参照值'],
+		Size: ['abcd', 'ab', '长度不能少于3个字符'],
 	};
 	const post = (index) => {
-		const fields = { Password: 'secret', Check: 'Check' };
+		// More must be greater than Count; its validator has an ErrorText alone.
+		const fields = { Password: 'secret', Check: 'Check', More: ['12', '9'][index] };
 		for (const name in cases) fields[name] = cases[name][index];
 		return session.post(fields);
 	};
 	await post(0);
 	for (const name in cases) assert.strictEqual(session.text(name + 'Rule'), '', name);
+	assert.strictEqual(session.text('MoreRule'), '');
 	await post(1);
 	for (const name in cases) assert.strictEqual(session.text(name + 'Rule'), name + ' ' + cases[name][2], name);
+	assert.strictEqual(session.text('MoreRule'), 'Not more than Count');
 });
-
-async function browse(path) {
-	const dom = await JSDOM.fromURL(BASE_URL + path, { runScripts: 'dangerously', resources: new ResourceLoader({ userAgent: IE }) });
-	const window = dom.window;
-	if (window.document.readyState !== 'complete')
-		await new Promise((resolve) => window.addEventListener('load', resolve));
-	return window;
-}
 
 test('Validator refuses invalid input in the browser before the form posts', async () => {
 	const window = await browse('/Default.aspx');
@@ -72,6 +67,8 @@ test('Validator in the browser bounds the length and shows its own texts and cla
 	assert.strictEqual(check('Size', 'ab').innerHTML, 'Size 长度不能少于3个字符');
 	assert.strictEqual(check('Size', 'abcdef').innerHTML, 'Size 长度不能多于5个字符');
 	assert.strictEqual(check('Size', 'abcd').innerHTML, '');
+	$('Password').value = 'secret';
+	assert.strictEqual(check('Confirm', 'other').innerHTML, 'Confirm 输入值与参照值数据不一致');
 	$('Digits').dispatchEvent(new window.Event('focus'));
 	assert.strictEqual($('DigitsRule').innerHTML, 'Type digits');
 	assert.strictEqual(check('Digits', 'x').innerHTML, 'Digits only');

@@ -18,8 +18,9 @@ test('Valider draws a code into the session and Validate passes that code alone'
 	code.cookies = session.cookies;
 	await code.get('/Code.aspx');
 	assert.match(code.text('Code'), /^[0-8]{4}$/);
-	// The code is made of the digits 0 to 8, so 9999 is always wrong.
-	for (const [typed, result] of [['', 'False'], ['9999', 'False'], [code.text('Code'), 'True']]) {
+	// The code is made of the digits 0 to 8, so 9999 is always wrong. A code passes once.
+	const drawn = code.text('Code');
+	for (const [typed, result] of [['', 'False'], ['9999', 'False'], [drawn, 'True'], [drawn, 'False']]) {
 		await session.post({ Number: '1', Code: typed, Submit: 'Submit' });
 		assert.strictEqual(session.text('Message'), 'IsValid: True, Valider: ' + result);
 	}

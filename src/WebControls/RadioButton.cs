@@ -118,7 +118,7 @@ namespace Zenrato.WebControls
 		}
 
 		/// <summary>
-		/// In checkbox mode the post data is ignored, so Checked never changes on postback.
+		/// In checkbox mode Checked follows whether this box's value was posted under GroupName.
 		/// </summary>
 		bool IPostBackDataHandler.LoadPostData(string postDataKey, NameValueCollection postCollection)
 		{
@@ -143,6 +143,11 @@ namespace Zenrato.WebControls
 					if(Checked)
 						Checked = false;
 				}
+			}
+			else
+			{
+				string[] keys=postCollection.GetValues(GroupName);
+				Checked = keys!=null && Array.IndexOf(keys,Value)>=0;
 			}
 
 			return flag;

@@ -997,7 +997,7 @@ function ValidatorOnSubmit() {{
             }
 
             // Validate ValueToCompare
-            if (((this.ControlToCompare.Length > 0) || (this.ValueToCompare.Length > 0))
+            if ((this.ControlToCompare.Length == 0) && (this.ValueToCompare.Length > 0)
                 && (this.Operator != ValidationCompareOperator.DataTypeCheck)
                 && !CanConvert(this.ValueToCompare, this.Type, this.CultureInvariantValues))
             {
@@ -1099,6 +1099,18 @@ function ValidatorOnSubmit() {{
                 }
             }
 
+            // 长度限制
+            if (controlValidationValue.Length < MinSize)
+            {
+                errMsg = "长度不能少于" + MinSize + "个字符";
+                return false;
+            }
+            if (MaxSize > 0 && controlValidationValue.Length > MaxSize)
+            {
+                errMsg = "长度不能多于" + MaxSize + "个字符";
+                return false;
+            }
+
             // 如果要比较
             if (this.ControlToCompare.Length > 0 || this.ValueToCompare.Length > 0)
             {
@@ -1128,7 +1140,7 @@ function ValidatorOnSubmit() {{
                     switch(this.Operator)
                     {
                         case ValidationCompareOperator.Equal:
-                            errMsg = "输入值与参照值数据不一致" + HttpUtility.HtmlEncode(controlValidationValue) + " " + HttpUtility.HtmlEncode(valueToCompare);
+                            errMsg = "输入值与参照值数据不一致";
                             break;
                         case ValidationCompareOperator.NotEqual:
                             errMsg = "输入值与参照值数据不能相同";
@@ -1822,12 +1834,12 @@ function ValidatorOnSubmit() {{
                 "Zenrato.WebControls.Validator.validator.js");
 
             // Register initialization statement once per validator
-            if (!this.Page.ClientScript.IsStartupScriptRegistered("ValidatorInit_" + this.ID))
+            if (!this.Page.ClientScript.IsStartupScriptRegistered("ValidatorInit_" + ClientID))
             {
                 string startupScript = "\r\n<script language=\"javascript\" type=\"text/javascript\">\r\n<!--\r\n"
                         + "Validator.Add(\"" + ClientID + "\");"
                         + "\r\n--></script>";
-                this.Page.ClientScript.RegisterStartupScript(this.GetType(), "ValidatorInit_" + this.ID, startupScript);
+                this.Page.ClientScript.RegisterStartupScript(this.GetType(), "ValidatorInit_" + ClientID, startupScript);
             }
 
             // Register the call to Validator.Validate at most once in a page
@@ -1881,8 +1893,8 @@ function ValidatorOnSubmit() {{
                     }
                     else
                     {
-                        //When ErrorText property is not set, omit html test message.
-                        writer.Write(this.ErrorText);
+                        //When ValidText property is not set, omit html test message.
+                        writer.Write(this.ValidText);
                     }
                 }
                 else

@@ -249,6 +249,7 @@ namespace Zenrato.WebControls
 		/// </summary>
 		protected override void OnLoad(EventArgs e)
 		{
+			base.OnLoad(e);
 			try
 			{
 				// The image is only produced when the page is requested with a non-empty GetVaild
@@ -278,7 +279,10 @@ namespace Zenrato.WebControls
 					// the GIF bytes.
 					HttpContext.Current.Response.Clear();
 					HttpContext.Current.Response.ContentType = "image/gif";
-					getImage(s).Save(Page.Response.OutputStream,ImageFormat.Gif);
+					using (Bitmap image = getImage(s))
+					{
+						image.Save(Page.Response.OutputStream,ImageFormat.Gif);
+					}
 					// Ending the response here keeps the page's own markup from being appended
 					// after the image.
 					HttpContext.Current.Response.End();
@@ -297,9 +301,10 @@ namespace Zenrato.WebControls
 		public bool Validate(string input)
 		{
 			// Null or empty input never matches, so a missing session code cannot be matched by
-			// submitting nothing.
+			// submitting nothing. A matched code is cleared, so each code passes once.
 			if(input!=null&&input!=string.Empty&&input==validate)
 			{
+				validate = null;
 				return true;
 			}
 			else
@@ -319,6 +324,7 @@ namespace Zenrato.WebControls
 			// false.
 			if(input.Text!=string.Empty&&input.Text==validate)
 			{
+				validate = null;
 				return true;
 			}
 			else
@@ -372,9 +378,12 @@ namespace Zenrato.WebControls
 			Graphics tmpg = Graphics.FromImage(img);
 			width = (int)tmpg.MeasureString(s,f).Width;
 			height = (int)tmpg.MeasureString(s,f).Height;
+			tmpg.Dispose();
 			
 			//生成估算了长宽的空图形
-			img = new Bitmap(img,new Size(width+9, height));
+			Bitmap first = img;
+			img = new Bitmap(first,new Size(width+9, height));
+			first.Dispose();
 			tmpg = Graphics.FromImage(img);
 			//背景色
 			if(BackColor!=Color.Empty)
@@ -397,7 +406,10 @@ namespace Zenrato.WebControls
 				// colours use channels 200 to 254, so the lines stay pale.
 				for(int i = 0;i < ttrand.Next(100); i++)
 				{
-					tmpg.DrawLine(new Pen(Color.FromArgb(ttrand.Next(200,255),ttrand.Next(200,255),ttrand.Next(200,255)),2),ttrand.Next(width),ttrand.Next(20),ttrand.Next(width),ttrand.Next(20));
+					using (Pen pen = new Pen(Color.FromArgb(ttrand.Next(200,255),ttrand.Next(200,255),ttrand.Next(200,255)),2))
+					{
+						tmpg.DrawLine(pen,ttrand.Next(width),ttrand.Next(20),ttrand.Next(width),ttrand.Next(20));
+					}
 				}
 			}
 
@@ -416,17 +428,25 @@ namespace Zenrato.WebControls
 					// Characters start at x = i × 10 whatever the font size, for example 0, 10, 20
 					// and 30 for four digits. Random text channels stay below 100, so the text is
 					// darker than the lines.
-					tmpg.DrawString(s[i].ToString(),f,new SolidBrush(ForeColor!=Color.Empty?ForeColor:Color.FromArgb(ttrand.Next(100),ttrand.Next(100),ttrand.Next(100))),i*10,yTmp);
+					using (SolidBrush brush = new SolidBrush(ForeColor!=Color.Empty?ForeColor:Color.FromArgb(ttrand.Next(100),ttrand.Next(100),ttrand.Next(100))))
+					{
+						tmpg.DrawString(s[i].ToString(),f,brush,i*10,yTmp);
+					}
 					tmpg.ResetTransform();
 				}
 			}
 			else
 			{
-				tmpg.DrawString(s,f,new SolidBrush(ForeColor!=Color.Empty?ForeColor:Color.FromArgb(ttrand.Next(100),ttrand.Next(100),ttrand.Next(100))),0,0);
+				using (SolidBrush brush = new SolidBrush(ForeColor!=Color.Empty?ForeColor:Color.FromArgb(ttrand.Next(100),ttrand.Next(100),ttrand.Next(100))))
+				{
+					tmpg.DrawString(s,f,brush,0,0);
+				}
 			}
 			#endregion
 
 			tmpg.Flush();
+			tmpg.Dispose();
+			f.Dispose();
 			return img;
 		}
 

@@ -534,11 +534,12 @@ namespace Zenrato.WebControls
 			// The script is registered only when there is more than one page, the same case in
 			// which the Go box and button are enabled. It embeds UniqueID and PageCount as they
 			// stand at pre-render. It accepts only digits with optional surrounding spaces, in the
-			// range 1 to PageCount, and then posts back with "_Go".
+			// range 1 to PageCount, and then posts back with "_Go". Each pager registers its own
+			// function under its own key, so pagers on one page do not share a box or a count.
 			if(PageCount>1)
 			{
 				string[] arrScript={"<script language=\"Javascript\">\n" +
-									"\tfunction doCheck(obj){\n" + "\t\tvar r=new RegExp(\"^\\\\s*(\\\\d+)\\\\s*$\");\n"+ 
+									"\tfunction doCheck_",ClientID,"(obj){\n" + "\t\tvar r=new RegExp(\"^\\\\s*(\\\\d+)\\\\s*$\");\n"+ 
 									"\t\tif(r.test(document.all['",UniqueID,"$_pageinput'].value)){\n"+ 
 									"\t\t\tif(RegExp.$1<1||RegExp.$1>",PageCount.ToString(),"){\n"+
 									"\t\t\t\talert(\"页数必须介于1和",PageCount.ToString(),"之间！\");\n"+ 
@@ -555,9 +556,9 @@ namespace Zenrato.WebControls
 									"\t\t\treturn false;\n"+ "\t\t}\n"+"\t}\n"+"</script>"};
 				string strScript=String.Concat(arrScript);
 
-				if(!this.Page.ClientScript.IsClientScriptBlockRegistered("checkinput") )
+				if(!this.Page.ClientScript.IsClientScriptBlockRegistered(this.GetType(), "checkinput"+UniqueID) )
 				{
-					this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "checkinput" , strScript);
+					this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "checkinput"+UniqueID , strScript);
 				}
 			}
 			
@@ -809,7 +810,7 @@ namespace Zenrato.WebControls
 					// posts back only after the input passes its check.
 					output.AddAttribute(HtmlTextWriterAttribute.Type,"button");
 					output.AddAttribute(HtmlTextWriterAttribute.Id,UniqueID+"$_Go");
-					output.AddAttribute(HtmlTextWriterAttribute.Onclick,"javascript:doCheck('"+UniqueID+"$_pageinput');");
+					output.AddAttribute(HtmlTextWriterAttribute.Onclick,"javascript:doCheck_"+ClientID+"('"+UniqueID+"$_pageinput');");
 
 					if(ButtonWidth!=Unit.Empty)
 						output.AddStyleAttribute(HtmlTextWriterStyle.Width,ButtonWidth.ToString());

@@ -1,11 +1,13 @@
 <%@ Page Language="C#" %>
-<%-- Validators of each type and rule, and a pager with a font decoration, for the rule tests. --%>
+<%-- Validators of each type and rule, two pagers (one with a font decoration) and a checkbox, for the rule tests. --%>
 <!DOCTYPE html>
 <html>
 <head runat="server"><meta charset="utf-8" /><title>Rules</title></head>
 <body>
 <form id="Form" runat="server">
-	<z:WebPager ID="Underlined" runat="server" Font-Underline="true" />
+	<z:WebPager ID="Underlined" runat="server" Font-Underline="true" RecordCount="50" />
+	<z:WebPager ID="Other" runat="server" RecordCount="30" />
+	<z:RadioButton ID="Box" runat="server" GroupName="Boxes" IsMore="true" />
 	<asp:TextBox ID="IdCode" runat="server" />
 	<z:Validator ID="IdCodeRule" runat="server" ControlToValidate="IdCode" FiledName="IdCode" Type="IDCode" />
 	<asp:TextBox ID="Email" runat="server" />
@@ -29,6 +31,8 @@
 	<z:Validator ID="ConfirmRule" runat="server" ControlToValidate="Confirm" FiledName="Confirm" ControlToCompare="Password" />
 	<asp:TextBox ID="Count" runat="server" />
 	<z:Validator ID="CountRule" runat="server" ControlToValidate="Count" FiledName="Count" Type="Integer" ValueToCompare="10" Operator="GreaterThan" />
+	<asp:TextBox ID="More" runat="server" />
+	<z:Validator ID="MoreRule" runat="server" ControlToValidate="More" FiledName="More" Type="Integer" ControlToCompare="Count" Operator="GreaterThan" ErrorText="Not more than Count" />
 	<asp:TextBox ID="Size" runat="server" />
 	<z:Validator ID="SizeRule" runat="server" ControlToValidate="Size" FiledName="Size" MinSize="3" MaxSize="5" />
 	<asp:TextBox ID="Digits" runat="server" />

@@ -81,7 +81,7 @@ var Validator = {
 			var other = document.getElementById(Validator.attr(span, "controltocompare"));
 			var compareTo = other ? other.value : Validator.attr(span, "valuetocompare");
 			if(!Validator.compare(value, compareTo, operator, type))
-				return operator == "Equal" ? "输入值与参照值数据不一致" + Validator.encode(value) + " " + Validator.encode(compareTo) : Validator.compareMessages[operator];
+				return Validator.compareMessages[operator];
 		}
 
 		var functions = ["clientvalidationfunction", "ajaxvalidationfunction"];
@@ -98,6 +98,7 @@ var Validator = {
 	},
 
 	compareMessages: {
+		Equal: "输入值与参照值数据不一致",
 		NotEqual: "输入值与参照值数据不能相同",
 		GreaterThan: "输入值必须大于参照值",
 		GreaterThanEqual: "输入值必须大于等于参照值",
@@ -253,10 +254,6 @@ var Validator = {
 
 	join: function(first, second){
 		return first != "" && second != "" ? first + " " + second : first + second;
-	},
-
-	encode: function(text){
-		return text.replace(/&/g, "&amp;").replace(/</g, "&lt;").replace(/>/g, "&gt;").replace(/"/g, "&quot;");
 	},
 
 	listen: function(element, name, handler){
