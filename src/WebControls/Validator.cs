@@ -743,13 +743,11 @@ function ValidatorOnSubmit() {{
                     // 获得要验证控件（客户端真正显示的）的ID
                     this.EnsureID();
                     string clientId = this.ClientID;
-                    HtmlTextWriter w = writer;
-
 
                     if (ControlToValidate.Length > 0)
                     {
                         this.AddExpandoAttribute(
-                            w,
+                            writer,
                             clientId,
                             "controltovalidate",
                             GetControlRenderID(ControlToValidate));
@@ -758,72 +756,72 @@ function ValidatorOnSubmit() {{
                     // 渲染需要显示的样式
                     if (CssClass.Length > 0)
                     {
-                        this.AddExpandoAttribute(w, clientId, "cssclass", CssClass);
+                        this.AddExpandoAttribute(writer, clientId, "cssclass", CssClass);
                     }
                     if(CssClass_OnError.Length > 0)
                     {
-                        this.AddExpandoAttribute(w, clientId, "onerrorcssclass", CssClass_OnError);
+                        this.AddExpandoAttribute(writer, clientId, "onerrorcssclass", CssClass_OnError);
                     }
                     if (Control_CssClass_OnError.Length > 0)
                     {
-                        this.AddExpandoAttribute(w, clientId, "controlonerrorcssclass", Control_CssClass_OnError);
+                        this.AddExpandoAttribute(writer, clientId, "controlonerrorcssclass", Control_CssClass_OnError);
                     }
                     if (CssClass_OnFocus.Length > 0)
                     {
-                        this.AddExpandoAttribute(w, clientId, "onfocuscssclass", CssClass_OnFocus);
+                        this.AddExpandoAttribute(writer, clientId, "onfocuscssclass", CssClass_OnFocus);
                     }
                     if (Control_CssClass_OnFocus.Length > 0)
                     {
-                        this.AddExpandoAttribute(w, clientId, "controlonfocuscssclass", Control_CssClass_OnFocus);
+                        this.AddExpandoAttribute(writer, clientId, "controlonfocuscssclass", Control_CssClass_OnFocus);
                     }
                     if (CssClass_OnValid.Length > 0)
                     {
-                        this.AddExpandoAttribute(w, clientId, "onvalidcssclass", CssClass_OnValid);
+                        this.AddExpandoAttribute(writer, clientId, "onvalidcssclass", CssClass_OnValid);
                     }
                     if (Control_CssClass_OnValid.Length > 0)
                     {
-                        this.AddExpandoAttribute(w, clientId, "controlonvalidcssclass", Control_CssClass_OnValid);
+                        this.AddExpandoAttribute(writer, clientId, "controlonvalidcssclass", Control_CssClass_OnValid);
                     }
 
                     // 渲染表单项的文本间描述
                     if (FiledName.Length > 0)
                     {
-                        this.AddExpandoAttribute(w, clientId, "filedname", FiledName);
+                        this.AddExpandoAttribute(writer, clientId, "filedname", FiledName);
                     }
 
                     // 渲染错误信息及相关文字描述
                     if (ErrorMessage.Length > 0)
                     {
-                        this.AddExpandoAttribute(w, clientId, "errormessage", ErrorMessage);
+                        this.AddExpandoAttribute(writer, clientId, "errormessage", ErrorMessage);
                     }
                     if (Text.Length > 0)
                     {
-                        AddExpandoAttribute(w, clientId, "infotext", Text);
+                        AddExpandoAttribute(writer, clientId, "infotext", Text);
                     }
                     if (ErrorText.Length > 0)
                     {
-                        AddExpandoAttribute(w, clientId, "errortext", ErrorText);
+                        AddExpandoAttribute(writer, clientId, "errortext", ErrorText);
                     }
                     if (ValidText.Length > 0)
                     {
-                        AddExpandoAttribute(w, clientId, "validtext", ValidText);
+                        AddExpandoAttribute(writer, clientId, "validtext", ValidText);
                     }
                     if (!IsValid)
                     {
-                        this.AddExpandoAttribute(w, clientId, "isvalid", "False", false);
+                        this.AddExpandoAttribute(writer, clientId, "isvalid", "False", false);
                     }
 
                     // 渲染验证控件的状态
-                    this.AddExpandoAttribute(w, clientId, "enabled", (!notEnabled).ToString(), false);
-                    this.AddExpandoAttribute(w, clientId, "validateemptytext", ValidateEmptyText.ToString(), false);
+                    this.AddExpandoAttribute(writer, clientId, "enabled", (!notEnabled).ToString(), false);
+                    this.AddExpandoAttribute(writer, clientId, "validateemptytext", ValidateEmptyText.ToString(), false);
                     if (ValidationGroup.Length > 0)
                     {
-                        this.AddExpandoAttribute(w, clientId, "validationgroup", ValidationGroup);
+                        this.AddExpandoAttribute(writer, clientId, "validationgroup", ValidationGroup);
                     }
 
                     // 渲染数据类型
                     this.AddExpandoAttribute(
-                        w,
+                        writer,
                         clientId,
                         "datatype",
                         PropertyConverter.EnumToString(typeof(ValueType), Type),
@@ -832,34 +830,34 @@ function ValidatorOnSubmit() {{
                     // 禁止出现的文字
                     if (ForbidKey.Length > 0)
                     {
-                        this.AddExpandoAttribute(w, clientId, "forbidkey", ForbidKey);
+                        this.AddExpandoAttribute(writer, clientId, "forbidkey", ForbidKey);
                     }
 
 
                     // 渲染验证规则
                     if (ValidationExpression.Length > 0)
                     {
-                        this.AddExpandoAttribute(w, clientId, "validationexpression", ValidationExpression);
+                        this.AddExpandoAttribute(writer, clientId, "validationexpression", ValidationExpression);
                     }
                     if (MaxSize > 0)
                     {
-                        this.AddExpandoAttribute(w, clientId, "maxsize", MaxSize.ToString());
+                        this.AddExpandoAttribute(writer, clientId, "maxsize", MaxSize.ToString());
                     }
                     if (MinSize > 0)
                     {
-                        this.AddExpandoAttribute(w, clientId, "minsize", MinSize.ToString());
+                        this.AddExpandoAttribute(writer, clientId, "minsize", MinSize.ToString());
                     }
 
                     if (ControlToCompare.Length > 0)
                     {
 
                         this.AddExpandoAttribute(
-                            w,
+                            writer,
                             clientId,
                             "controltocompare",
                             this.GetControlRenderID(this.ControlToCompare));
                         this.AddExpandoAttribute(
-                            w,
+                            writer,
                             clientId,
                             "compareoperator",
                             PropertyConverter.EnumToString(typeof(ValidationCompareOperator), Operator),
@@ -872,9 +870,9 @@ function ValidatorOnSubmit() {{
                         {
                             valueToCompare = ConvertCultureInvariantToCurrentCultureFormat(valueToCompare, Type);
                         }
-                        this.AddExpandoAttribute(w, clientId, "valuetocompare", valueToCompare);
+                        this.AddExpandoAttribute(writer, clientId, "valuetocompare", valueToCompare);
                         this.AddExpandoAttribute(
-                            w,
+                            writer,
                             clientId,
                             "compareoperator",
                             PropertyConverter.EnumToString(typeof(ValidationCompareOperator), Operator),
@@ -884,13 +882,13 @@ function ValidatorOnSubmit() {{
                     // 自定义验证函数
                     if (ClientValidationFunction.Length > 0)
                     {
-                        this.AddExpandoAttribute(w, clientId, "clientvalidationfunction", ClientValidationFunction);
+                        this.AddExpandoAttribute(writer, clientId, "clientvalidationfunction", ClientValidationFunction);
                     }
 
                     // 自定义Ajax验证函数
                     if (AjaxValidationFunction.Length > 0)
                     {
-                        this.AddExpandoAttribute(w, clientId, "ajaxvalidationfunction", AjaxValidationFunction);
+                        this.AddExpandoAttribute(writer, clientId, "ajaxvalidationfunction", AjaxValidationFunction);
                     }
                 }
 
@@ -1532,7 +1530,7 @@ function ValidatorOnSubmit() {{
                             string convertedText = cultureInvariant ? ConvertDouble(text, CultureInfo.InvariantCulture.NumberFormat) : ConvertDouble(text, NumberFormatInfo.CurrentInfo);
                             if (convertedText != null)
                             {
-                                value = Double.Parse(convertedText, (IFormatProvider)CultureInfo.InvariantCulture);
+                                value = Double.Parse(convertedText, CultureInfo.InvariantCulture);
                             }
                             break;
                         }

@@ -416,12 +416,11 @@ namespace Zenrato.WebControls
 			//验证码字符的颜色和倾斜度是随机的
 			if(incline==true)//字符倾斜
 			{
-				float angleTmp,yTmp;
+				float angleTmp;
 				for (int i=0;i<s.Length;i++)
 				{
 					// The angle runs from -9 to 9 degrees, for example 7 − 3 = 4.
 					angleTmp = ttrand.Next(10)-ttrand.Next(10);
-					yTmp = 0;
 					// The rotation is about the image origin and is reset after each character so
 					// that the angles do not build up.
 					tmpg.RotateTransform(angleTmp,MatrixOrder.Append);
@@ -430,7 +429,7 @@ namespace Zenrato.WebControls
 					// darker than the lines.
 					using (SolidBrush brush = new SolidBrush(ForeColor!=Color.Empty?ForeColor:Color.FromArgb(ttrand.Next(100),ttrand.Next(100),ttrand.Next(100))))
 					{
-						tmpg.DrawString(s[i].ToString(),f,brush,i*10,yTmp);
+						tmpg.DrawString(s[i].ToString(),f,brush,i*10,0);
 					}
 					tmpg.ResetTransform();
 				}

@@ -471,7 +471,7 @@ namespace Zenrato.WebControls
 			{
 				// Rounds up. For example, 25 records at 10 per page give 3 pages, and 0 records
 				// give 0 pages. PageSize is expected to be above zero.
-				return (int)(Math.Ceiling((double)RecordCount / (double) PageSize));
+				return (int)(Math.Ceiling((double)RecordCount / PageSize));
 			}
 
 		}
@@ -579,7 +579,7 @@ namespace Zenrato.WebControls
 					// are clamped by the setter.
 					try
 					{
-						CurrentPageIndex=int.Parse((string)Page.Request.Form[this.UniqueID + "$_pageinput"]);
+						CurrentPageIndex=int.Parse(Page.Request.Form[this.UniqueID + "$_pageinput"]);
 					}
 					catch
 					{
