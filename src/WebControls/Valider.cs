@@ -28,7 +28,7 @@ namespace Zenrato.WebControls
 			length = 4;
 		}
 
-		private string validate
+		private string sessionCode
 		{
 			get
 			{
@@ -302,9 +302,9 @@ namespace Zenrato.WebControls
 		{
 			// Null or empty input never matches, so a missing session code cannot be matched by
 			// submitting nothing. A matched code is cleared, so each code passes once.
-			if(input!=null&&input!=string.Empty&&input==validate)
+			if(input!=null&&input!=string.Empty&&input==sessionCode)
 			{
-				validate = null;
+				sessionCode = null;
 				return true;
 			}
 			else
@@ -322,9 +322,9 @@ namespace Zenrato.WebControls
 		{
 			// Same rule as the string overload, but a null TextBox throws instead of returning
 			// false.
-			if(input.Text!=string.Empty&&input.Text==validate)
+			if(input.Text!=string.Empty&&input.Text==sessionCode)
 			{
-				validate = null;
+				sessionCode = null;
 				return true;
 			}
 			else
@@ -337,7 +337,7 @@ namespace Zenrato.WebControls
 		/// </summary>
 		public string ValidCode
 		{
-			get {return validate;}
+			get {return sessionCode;}
 		}
 		#region 可以修改private System.Drawing.Bitmap getImage(string s)方法来实现验证码图片背景，字体属性的控制
 
@@ -345,7 +345,7 @@ namespace Zenrato.WebControls
 		{
 			// The code goes into session state before drawing. Validate later compares against
 			// whatever the most recent image request for this session stored.
-			validate = s;
+			sessionCode = s;
 			Bitmap img = new Bitmap(1,1);
 			int width,height;
 			
@@ -375,40 +375,40 @@ namespace Zenrato.WebControls
 					}
 				}
 			}
-			Graphics tmpg = Graphics.FromImage(img);
-			width = (int)tmpg.MeasureString(s,f).Width;
-			height = (int)tmpg.MeasureString(s,f).Height;
-			tmpg.Dispose();
+			Graphics graphics = Graphics.FromImage(img);
+			width = (int)graphics.MeasureString(s,f).Width;
+			height = (int)graphics.MeasureString(s,f).Height;
+			graphics.Dispose();
 			
 			//生成估算了长宽的空图形
 			Bitmap first = img;
 			img = new Bitmap(first,new Size(width+9, height));
 			first.Dispose();
-			tmpg = Graphics.FromImage(img);
+			graphics = Graphics.FromImage(img);
 			//背景色
 			if(BackColor!=Color.Empty)
 			{
-				tmpg.Clear(BackColor);
+				graphics.Clear(BackColor);
 			}
 			else
 			{
-				tmpg.Clear(Color.White);
+				graphics.Clear(Color.White);
 			}
 
 			#region 修改此处绘制验证码１）字体属性 ２）文字倾斜处理 ３）背景
 
-			tmpg.TextRenderingHint=TextRenderingHint.AntiAlias;
-			Random ttrand = new Random();
+			graphics.TextRenderingHint=TextRenderingHint.AntiAlias;
+			Random random = new Random();
 			//干扰线
 			if(background==BackgroundStyle.randomLine)
 			{
 				// The line count is Next(100), drawn again at each test of the condition. Line
 				// colours use channels 200 to 254, so the lines stay pale.
-				for(int i = 0;i < ttrand.Next(100); i++)
+				for(int i = 0;i < random.Next(100); i++)
 				{
-					using (Pen pen = new Pen(Color.FromArgb(ttrand.Next(200,255),ttrand.Next(200,255),ttrand.Next(200,255)),2))
+					using (Pen pen = new Pen(Color.FromArgb(random.Next(200,255),random.Next(200,255),random.Next(200,255)),2))
 					{
-						tmpg.DrawLine(pen,ttrand.Next(width),ttrand.Next(20),ttrand.Next(width),ttrand.Next(20));
+						graphics.DrawLine(pen,random.Next(width),random.Next(20),random.Next(width),random.Next(20));
 					}
 				}
 			}
@@ -416,35 +416,35 @@ namespace Zenrato.WebControls
 			//验证码字符的颜色和倾斜度是随机的
 			if(incline==true)//字符倾斜
 			{
-				float angleTmp;
+				float angle;
 				for (int i=0;i<s.Length;i++)
 				{
 					// The angle runs from -9 to 9 degrees, for example 7 − 3 = 4.
-					angleTmp = ttrand.Next(10)-ttrand.Next(10);
+					angle = random.Next(10)-random.Next(10);
 					// The rotation is about the image origin and is reset after each character so
 					// that the angles do not build up.
-					tmpg.RotateTransform(angleTmp,MatrixOrder.Append);
+					graphics.RotateTransform(angle,MatrixOrder.Append);
 					// Characters start at x = i × 10 whatever the font size, for example 0, 10, 20
 					// and 30 for four digits. Random text channels stay below 100, so the text is
 					// darker than the lines.
-					using (SolidBrush brush = new SolidBrush(ForeColor!=Color.Empty?ForeColor:Color.FromArgb(ttrand.Next(100),ttrand.Next(100),ttrand.Next(100))))
+					using (SolidBrush brush = new SolidBrush(ForeColor!=Color.Empty?ForeColor:Color.FromArgb(random.Next(100),random.Next(100),random.Next(100))))
 					{
-						tmpg.DrawString(s[i].ToString(),f,brush,i*10,0);
+						graphics.DrawString(s[i].ToString(),f,brush,i*10,0);
 					}
-					tmpg.ResetTransform();
+					graphics.ResetTransform();
 				}
 			}
 			else
 			{
-				using (SolidBrush brush = new SolidBrush(ForeColor!=Color.Empty?ForeColor:Color.FromArgb(ttrand.Next(100),ttrand.Next(100),ttrand.Next(100))))
+				using (SolidBrush brush = new SolidBrush(ForeColor!=Color.Empty?ForeColor:Color.FromArgb(random.Next(100),random.Next(100),random.Next(100))))
 				{
-					tmpg.DrawString(s,f,brush,0,0);
+					graphics.DrawString(s,f,brush,0,0);
 				}
 			}
 			#endregion
 
-			tmpg.Flush();
-			tmpg.Dispose();
+			graphics.Flush();
+			graphics.Dispose();
 			f.Dispose();
 			return img;
 		}
