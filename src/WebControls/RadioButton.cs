@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 namespace Zenrato.WebControls
 {
 	/// <summary>
-	/// Description:Like the orange radio button of asp.net ,be able to postback. But you can write check or radio on Value property (use string).
+	/// Description:Like the original radio button of asp.net ,be able to postback. But you can write check or radio on Value property (use string).
 	/// </summary>
 	[ToolboxData("<{0}:RadioButton runat=server></{0}:RadioButton>")]
 	public class RadioButton: System.Web.UI.WebControls.RadioButton ,IPostBackDataHandler 
@@ -122,7 +122,7 @@ namespace Zenrato.WebControls
 		/// </summary>
 		bool IPostBackDataHandler.LoadPostData(string postDataKey, NameValueCollection postCollection)
 		{
-			bool flag=false;
+			bool changed=false;
 			
 			if(!IsMore)
 			{				
@@ -135,7 +135,7 @@ namespace Zenrato.WebControls
 					if(!Checked)
 					{
 						Checked = true;
-						flag = true;
+						changed = true;
 					}
 				}
 				else
@@ -150,7 +150,7 @@ namespace Zenrato.WebControls
 				Checked = keys!=null && Array.IndexOf(keys,Value)>=0;
 			}
 
-			return flag;
+			return changed;
 		}
 
 		#endregion

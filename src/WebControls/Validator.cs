@@ -1244,7 +1244,7 @@ function ValidatorOnSubmit() {{
                 "香港", "澳门","" ,"" ,"" ,"" ,"" ,"" ,"",""
                 ,"国外"};
 
-            string[] variable = {"1", "0", "x", "9", "8", "7", "6", "5", "4", "3", "2"};
+            string[] checkDigits = {"1", "0", "x", "9", "8", "7", "6", "5", "4", "3", "2"};
             int[] wi = {7, 9, 10, 5, 8, 4, 2, 1, 6, 3, 7, 9, 10, 5, 8, 4, 2};
 
             string code;
@@ -1277,12 +1277,12 @@ function ValidatorOnSubmit() {{
                 return false;
 
             // 生成18位身份证及与输入的18位（若为15位，则前进加19）身份证的 最后一位（校验码）是否一致
-            int nTemp = 0;
+            int sum = 0;
             for (int i = 0; i <= 16; i++)
             {
-                nTemp += Int32.Parse(code.Substring(i, 1)) * wi[i];
+                sum += Int32.Parse(code.Substring(i, 1)) * wi[i];
             }
-            code = code + variable[nTemp % 11];
+            code = code + checkDigits[sum % 11];
 
             if (number.Length == 15 || number.Length == 18 && String.Equals(number, code, StringComparison.OrdinalIgnoreCase))
                 return true;
@@ -1391,23 +1391,23 @@ function ValidatorOnSubmit() {{
                 return true;
             }
 
-            int nTemp;
+            int compareResult;
             switch (type)
             {
                 case ValueType.String:
-                    nTemp = String.Compare((string)left, (string)right, false, CultureInfo.CurrentCulture);
+                    compareResult = String.Compare((string)left, (string)right, false, CultureInfo.CurrentCulture);
                     break;
                 case ValueType.Integer:
-                    nTemp = ((int)left).CompareTo(right);
+                    compareResult = ((int)left).CompareTo(right);
                     break;
                 case ValueType.Double:
-                    nTemp = ((double)left).CompareTo(right);
+                    compareResult = ((double)left).CompareTo(right);
                     break;
                 case ValueType.Date:
-                    nTemp = ((DateTime)left).CompareTo(right);
+                    compareResult = ((DateTime)left).CompareTo(right);
                     break;
                 case ValueType.Currency:
-                    nTemp = ((Decimal)left).CompareTo(right);
+                    compareResult = ((Decimal)left).CompareTo(right);
                     break;
                 case ValueType.Email:
                     return (String.Compare(leftText, rightText, true) == 0 && op == ValidationCompareOperator.Equal)
@@ -1419,10 +1419,10 @@ function ValidatorOnSubmit() {{
                     return (String.Compare(leftText, rightText, true) == 0 && op == ValidationCompareOperator.Equal)
                         || (String.Compare(leftText, rightText, true) != 0 && op == ValidationCompareOperator.NotEqual);
                 case ValueType.Mobile:
-                    string sourceTemp = ConvertMobile(leftText);
-                    string destinationTemp = ConvertMobile(rightText);
-                    return (String.Compare(sourceTemp, destinationTemp, true) == 0 && op == ValidationCompareOperator.Equal)
-                        || (String.Compare(sourceTemp, destinationTemp, true) != 0 && op == ValidationCompareOperator.NotEqual);
+                    string leftNumber = ConvertMobile(leftText);
+                    string rightNumber = ConvertMobile(rightText);
+                    return (String.Compare(leftNumber, rightNumber, true) == 0 && op == ValidationCompareOperator.Equal)
+                        || (String.Compare(leftNumber, rightNumber, true) != 0 && op == ValidationCompareOperator.NotEqual);
                 case ValueType.Phone:
                     return (String.Compare(leftText, rightText, true) == 0 && op == ValidationCompareOperator.Equal)
                         || (String.Compare(leftText, rightText, true) != 0 && op == ValidationCompareOperator.NotEqual);
@@ -1432,17 +1432,17 @@ function ValidatorOnSubmit() {{
             switch (op)
             {
                 case ValidationCompareOperator.Equal:
-                    return (nTemp == 0);
+                    return (compareResult == 0);
                 case ValidationCompareOperator.NotEqual:
-                    return (nTemp != 0);
+                    return (compareResult != 0);
                 case ValidationCompareOperator.GreaterThan:
-                    return (nTemp > 0);
+                    return (compareResult > 0);
                 case ValidationCompareOperator.GreaterThanEqual:
-                    return (nTemp >= 0);
+                    return (compareResult >= 0);
                 case ValidationCompareOperator.LessThan:
-                    return (nTemp < 0);
+                    return (compareResult < 0);
                 case ValidationCompareOperator.LessThanEqual:
-                    return (nTemp <= 0);
+                    return (compareResult <= 0);
                 default:
                     return true;
             }
